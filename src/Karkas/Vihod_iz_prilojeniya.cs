@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SceneExitManager : MonoBehaviour
+{
+    public void QuitApplication()
+    {
+        Debug.Log("Выход из приложения...");
+        Application.Quit();
+    }
+}

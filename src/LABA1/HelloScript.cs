@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class HelloScript : MonoBehaviour
+{
+    public GameObject messagePanel; // Ссылка на панель с текстом
+
+    public void ShowMessage()
+    {
+        messagePanel.SetActive(true); // Показываем панель
+    } 
+}
