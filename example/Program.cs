@@ -163,12 +163,12 @@ public class Game
         $"MasterVolume: {Volume():F2} dB",
         $"balls: {Spawned("Ball(Clone)")}",
         $"pin sets: {Spawned("Pins(Clone)")}",
-        $"tipped pins in the set: {pins.Count(p => p && p.transform.up.y < 1)}",
+        $"tipped pins: {pins.Count(p => p && p.transform.up.y < 1)}",
         $"score text: {display.scoreText.text}; pins left in the set: {pins.Count(p => p)}",
         $"grabbable: {Describe(grabbable)}",
         $"cube colour: {colorChanger.cubeRenderer.material.color}",
         $"boxes: {Spawned("Cube")}",
-        $"XR origin at {teleport.xrOrigin.transform.position}, its camera at {teleport.xrOrigin.GetComponentInChildren<Camera>().transform.position}",
+        $"XR origin at {teleport.xrOrigin.transform.position}, its camera at {teleport.xrOrigin.GetComponentInChildren<Camera>().transform.position}, target at {teleport.targetPoint.position}",
         $"message panel: {On(hello.messagePanel)}, message panel 1: {On(hello1.messagePanel)}",
         $"active scene: {SceneManager.GetActiveScene().name}",
         $"application: {(quit ? "quit" : "running")}",
@@ -188,14 +188,10 @@ public class Game
                 case "sound": audio.muteDropdown.value = int.Parse(words[1]); break;
                 case "ball": ballSpawner.SpawnBall(); break;
                 case "pins": pinSpawner.SpawnPins(); break;
-                case "knock":
-                    foreach (var pin in Pins(words))
-                        pin.transform.rotation = new Quaternion(0.7071068f, 0, 0, 0.7071068f); // 90° вокруг X
+                case "knock": // 90° вокруг X
+                    Array.ForEach(Pins(words), pin => pin.transform.rotation = new Quaternion(0.7071068f, 0, 0, 0.7071068f));
                     break;
-                case "hit":
-                    foreach (var pin in Pins(words))
-                        pin.SendMessage("OnTriggerEnter", zone);
-                    break;
+                case "hit": Array.ForEach(Pins(words), pin => pin.SendMessage("OnTriggerEnter", zone)); break;
                 case "wait": Host.Run(Number(words[1])); break;
                 case "reset": scoreReset.ResetScore(); break;
                 case "hover": interactable.hoverEntered.Invoke(new HoverEnterEventArgs()); break;
@@ -206,12 +202,8 @@ public class Game
                 case "box": createBox.SpawnRandomBox(); break;
                 case "teleport": teleport.TeleportPlayer(); break;
                 case "hello": hello.ShowMessage(); break;
-                case "hello1":
-                    if (words.Length > 1)
-                        hello1.ShowMessageTemporary(Number(words[1]));
-                    else
-                        hello1.ShowMessage();
-                    break;
+                case "hello1" when words.Length > 1: hello1.ShowMessageTemporary(Number(words[1])); break;
+                case "hello1": hello1.ShowMessage(); break;
                 case "play": loader.StartGame(); break;
                 case "quit": exit.QuitApplication(); break;
                 default: return Actions;

@@ -7,8 +7,8 @@ using Xunit;
 
 public class JobsTests
 {
-    private readonly Game game = new();
-    private readonly StringWriter log = new();
+    readonly Game game = new();
+    readonly StringWriter log = new();
 
     public JobsTests() => Console.SetOut(log);
 
