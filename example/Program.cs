@@ -154,7 +154,11 @@ public class Game
             (renderer ? $", colour {renderer.material.color}" : "");
     }
 
-    string Spawned(string name) => Roots(name).Length + (Roots(name).Any() ? ", the last " + Describe(Roots(name).Last()) : "");
+    string Spawned(string name)
+    {
+        var spawned = Roots(name);
+        return spawned.Length + (spawned.Any() ? ", the last " + Describe(spawned.Last()) : "");
+    }
 
     // После действия печатается то, что изменилось
     string[] Readouts() => new[]
